@@ -13,6 +13,7 @@ public class DestroyObjectAfterCertainTime : MonoBehaviour
 
 		foreach(GameObject Obj in ObjectsToDestroy)
 			{
+			Destroy(Obj);
 			}
 	}
 	

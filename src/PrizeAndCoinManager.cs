@@ -81,8 +81,7 @@ public class PrizeAndCoinManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds one coin per box; the saved value also adds the last prize amount, e.g. a total of 40
-    /// with a prize of 8 saves 48.
+    /// Adds one coin per box, shows it in every coin label and saves the new total.
     /// </summary>
     public void CoinBoxCollected()
     {
@@ -92,7 +91,7 @@ public class PrizeAndCoinManager : MonoBehaviour
         { 
         Text1.text = TotalCoins.ToString();
         }     
-        PlayerPrefs.SetInt("TotalCoins",TotalCoins + Coin);   
+        PlayerPrefs.SetInt("TotalCoins",TotalCoins);   
     }
 
     /// <summary>

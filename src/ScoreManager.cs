@@ -18,6 +18,12 @@ public class ScoreManager : MonoBehaviour
     void Start()
     {
         instance = this;
+        Social.localUser.Authenticate((bool success) => { Authenticated = success; });
+    }
+
+    public void ShowLeaderboard()
+    {
+        Social.ShowLeaderboardUI();
     }
 
     public void ShowTopScore()
