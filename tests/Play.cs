@@ -45,9 +45,9 @@ public abstract class Play : IDisposable
 
     protected static void Near(float x, float y, float z, Vector3 v)
     {
-        Assert.Equal(x, v.x, 1);
-        Assert.Equal(y, v.y, 1);
-        Assert.Equal(z, v.z, 1);
+        Assert.Equal(x, v.x, 0.1f);
+        Assert.Equal(y, v.y, 0.1f);
+        Assert.Equal(z, v.z, 0.1f);
     }
 
     protected static void Near(Vector3 expected, Vector3 v) => Near(expected.x, expected.y, expected.z, v);
