@@ -115,9 +115,7 @@ public static class Scenes
         first.PlayerParent = playerParent;
         first.GasLeak = gasLeak;
         first.Splash = splash;
-        first.Rocket = rocket;
         first.Sphere = sphere;
-        first.GroundExplosion = explosion;
         first.TopScore = topScore.gameObject;
 
         var window = Make("GUIWindow", active: false);

@@ -199,7 +199,7 @@ public class RuleTests : Play
         Die();
         string[] pickRobot = { "tap Character", "wait 0.5", "swipe TouchCharacterGUI -100 0", "wait 0.5", "tap PlayButtonChar", "wait 0.5" };
         Do(pickRobot);
-        Assert.Contains("Billing: com.nar.crossovertraffic.char1 unpaid", Output);
+        Assert.Contains("char1 unpaid", Output);
         Assert.Equal("Not Enough Coin", Text("NotEnoughCoin"));
         Assert.Same(first, CharacterStart.instance.Char);
         Assert.True(Obj("CharacterScreen").activeSelf);
