@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        public static Camera main => Host.all.Where(g => g.InScene && g.activeInHierarchy && g.tag == "MainCamera")
+        public static Camera main => Host.all.Where(g => g.Live && g.tag == "MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
     }
 

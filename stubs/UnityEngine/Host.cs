@@ -144,18 +144,18 @@ namespace UnityEngine
             if (hold > 0) return;
             foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
             {
-                if (!b.awoken && g.InScene && g.activeInHierarchy)
+                if (!b.awoken && g.Live)
                 {
                     b.awoken = true;
                     Call(b, "Awake");
                 }
-                bool on = g.InScene && g.activeInHierarchy && b.enabled;
+                bool on = g.Live && b.enabled;
                 if (on != b.live)
                 {
                     b.live = on;
                     Call(b, on ? "OnEnable" : "OnDisable");
                 }
-                if (!g.InScene || !g.activeInHierarchy) Stop(r => r.owner == b);
+                if (!g.Live) Stop(r => r.owner == b);
             }
             foreach (var child in g.transform.children.ToList()) Refresh(child.gameObject);
         }

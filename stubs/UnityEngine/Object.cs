@@ -40,6 +40,7 @@ namespace UnityEngine
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene => !destroyed && (transform.parent == null ? !prefab : transform.parent.gameObject.InScene);
+        internal bool Live => InScene && activeInHierarchy;
         public GUIText guiText => GetComponent<GUIText>();
         public GUITexture guiTexture => GetComponent<GUITexture>();
 
@@ -134,7 +135,9 @@ namespace UnityEngine
         public int childCount => children.Count;
 
         Num.Matrix4x4 World => Num.Matrix4x4.CreateScale(scale.N) * Num.Matrix4x4.CreateFromQuaternion(turn.N) * Num.Matrix4x4.CreateTranslation(local.N) * (up?.World ?? Num.Matrix4x4.Identity);
-        Vector3 Lossy => up == null ? scale : new Vector3(scale.x * up.Lossy.x, scale.y * up.Lossy.y, scale.z * up.Lossy.z);
+        Vector3 Lossy => up == null ? scale : Scaled(up.Lossy);
+
+        Vector3 Scaled(Vector3 by) => new Vector3(scale.x * by.x, scale.y * by.y, scale.z * by.z);
 
         public Vector3 position
         {
@@ -165,7 +168,8 @@ namespace UnityEngine
                 Link(value);
                 position = p;
                 rotation = r;
-                scale = value == null ? s : new Vector3(s.x / value.Lossy.x, s.y / value.Lossy.y, s.z / value.Lossy.z);
+                var by = value?.Lossy ?? new Vector3(1, 1, 1);
+                scale = new Vector3(s.x / by.x, s.y / by.y, s.z / by.z);
                 Host.Refresh(gameObject);
             }
         }
