@@ -49,6 +49,9 @@ public static class Commands
             case "online":
                 Host.SetOnline(words[1] == "yes");
                 break;
+            case "pause":
+                Pause(words[1] == "yes");
+                break;
             case "show":
                 if (words.Length > 1) ShowObject(words[1]);
                 else ShowScreen();
@@ -80,6 +83,14 @@ public static class Commands
         }
     }
 
+    // Going to the background loses the focus, then pauses; coming back resumes, then regains the focus.
+    static void Pause(bool paused)
+    {
+        if (paused) Host.SendAll("OnApplicationFocus", false);
+        Host.SendAll("OnApplicationPause", paused);
+        if (!paused) Host.SendAll("OnApplicationFocus", true);
+    }
+
     static void Contact(string message, string[] words)
     {
         if (!Host.Contact(message, words[1], words[2])) Console.WriteLine($"no contact: {words[1]} and {words[2]} must be active with enabled colliders");
@@ -104,7 +115,15 @@ public static class Commands
             return;
         }
         var animator = g.GetComponent<Animator>();
+        var label = g.GetComponent<GUIText>();
+        var camera = g.GetComponent<Camera>();
+        var light = g.GetComponent<Light>();
+        var audio = g.GetComponent<AudioSource>();
         Console.WriteLine($"{name}: active={g.activeSelf} shown={g.activeInHierarchy} position={g.transform.position} scale={g.transform.localScale} " +
-            $"facing={g.transform.localEulerAngles}" + (animator == null ? "" : " animator: " + animator));
+            $"facing={g.transform.localEulerAngles}" + (animator == null ? "" : " animator: " + animator) +
+            (label == null ? "" : $" text: \"{label.text}\" fontSize={label.fontSize}") +
+            (camera == null ? "" : $" camera: fieldOfView={camera.fieldOfView}") +
+            (light == null ? "" : $" light: intensity={light.intensity}") +
+            (audio == null ? "" : $" audio: enabled={audio.enabled}"));
     }
 }

@@ -398,4 +398,14 @@ public class JobTests : Play
         Do("wait 9");
         Assert.Null(Obj("StartSign"));
     }
+
+    [Fact]
+    public void PausingSetsBothCamerasToTenAndTheNextTurnLaysOutTheGUI()
+    {
+        Begin("pause yes", "show \"Main Camera\"", "show \"GUI Camera\"");
+        Assert.Equal(2, Output.Split('\n').Count(l => l.Contains(" camera: fieldOfView=10")));
+        Do("pause no", "screen 720 1280", "wait 0.1");
+        Assert.Equal(25.5f, Camera.main.fieldOfView);
+        Assert.Equal(0.6f, Obj("TouchGUI").transform.localScale.y, 3);
+    }
 }

@@ -301,6 +301,12 @@ namespace UnityEngine
             return g != null;
         }
 
+        // An application message, such as OnApplicationPause, goes to every active object in the same way.
+        public static void SendAll(string message, object arg = null)
+        {
+            foreach (var g in all.Where(g => g.Live).ToList()) Deliver(g, message, arg);
+        }
+
         // A contact between two active objects with enabled colliders, reported to both as the physics engine does.
         public static bool Contact(string message, string a, string b)
         {
