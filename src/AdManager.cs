@@ -13,8 +13,8 @@ public class AdManager : MonoBehaviour
 		// first Start.
 		DontDestroyOnLoad(this);
 		instance = this;
-		HZIncentivizedAd.fetch("default");
 		HeyzapAds.start ("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
+		HZIncentivizedAd.fetch("default");
 		// Delayed two seconds so the interstitial is asked for after the SDK start call above.
 		Invoke ("ShowAd", 2);
 	}

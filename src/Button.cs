@@ -105,13 +105,17 @@ public class Button:MonoBehaviour {
 						{		
 							if(HZIncentivizedAd.isAvailable("default")) 
 							{
-                        	HZIncentivizedAd.show("default");
-							Debug.Log("chal gaya");
+							// The coins come when the SDK reports the ad watched to the end, not when it opens.
+							HZIncentivizedAd.setDisplayListener(delegate(string adState, string adTag) {
+							if(adState != "incentivized_result_complete") return;
 							// A missing TotalCoins key reads as 0, so the first grant stores 50.
 							TotalCoins=PlayerPrefs.GetInt("TotalCoins");
 							TotalCoins=TotalCoins+50;
 							PlayerPrefs.SetInt("TotalCoins",TotalCoins);
 							PrizeAndCoinManager.instance.CoinNumberModified();
+							});
+                        	HZIncentivizedAd.show("default");
+							Debug.Log("chal gaya");
 							}
 						}
 						break;

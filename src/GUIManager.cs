@@ -44,7 +44,7 @@ void RandomizeGUI()
 // same panel.
 TopMidBottomGUI[Random.Range(0 , 3)].SetActive(true);
 TopMidBottomGUI[Random.Range(0 , 3)].SetActive(true);
-if(count==count1)
+if(count>=count1)
 {
 Debug.Log("count1" +count1);
 TopMidBottomGUI[3].SetActive(true);

@@ -288,6 +288,9 @@ public class GameManager : MonoBehaviour {
 		CurrentWindowName = "GamePlay";
 		Player.GetComponent<Player> ().flag = false;
 		PlayerMother.gameObject.SetActive (true);
+		// The eagle, a train or a boat tree hides the player, and most deaths hide the shadow.
+		Player.SetActive (true);
+		Shadow.SetActive (true);
 		Camera.main.GetComponent<CameraMovement>().CameraMoveForTrainDie = false;
 		Camera.main.GetComponent<CameraMovement> ().CameraOverlapFlag = false;
 		Camera.main.GetComponent<CameraMovement> ().MoveSideWiseFlag = false;
@@ -303,6 +306,7 @@ public class GameManager : MonoBehaviour {
 		TouchGUI.GetComponent<FirstTouch> ().flag = false;
 		TouchGUI.GetComponent<TouchArea> ().FirstTouch = true;
 		ScoreManager.instance.ScoreCount = 0;
+		ScoreManager.instance.flag = false;
 		ForwardStop = false;
 		BackwardStop = false;
 		LeftStop = false;

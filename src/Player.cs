@@ -9,6 +9,7 @@ using UnityEngine;
 public class Player : MonoBehaviour
 {
    private Vector3 pos;
+   private Transform startParent;
    public GameObject WaterSplash;
    public GameObject Shadow;
    public GameObject SideCollisionEffect;
@@ -22,8 +23,9 @@ public class Player : MonoBehaviour
    public GameObject PlayerMother;
    void Start()
    {
-        // Start position of the parent, captured once so Initialize can put the character back
+        // Start parent and its position, captured once so Initialize can put the character back
         // there.
+        startParent = transform.parent;
         pos = transform.parent.gameObject.transform.localPosition;
    }
 
@@ -171,7 +173,7 @@ public class Player : MonoBehaviour
 
    /// <summary>
    /// Clears the stop flags set on entry; Train Traffic Lights and TreeFront share ForwardStop, so
-   /// leaving either clears it.
+   /// leaving either clears it until OnCollisionStay sets it again for the other.
    /// </summary>
    void OnCollisionExit(Collision coll)
 {
@@ -197,13 +199,20 @@ public class Player : MonoBehaviour
 }
 
    /// <summary>
-   /// Sets the side-stop flags again every contact frame, so leaving one of two touching trees does
-   /// not unblock the side.
+   /// Sets the stop flags again every contact frame, so leaving one of two touching trees or lights
+   /// does not unblock that way.
    /// </summary>
    void OnCollisionStay(Collision coll)
    {
         switch(coll.gameObject.name)
         {
+            case "TreeFront":
+            case "Train Traffic Lights":
+                    GameManager.instance.ForwardStop = true;
+                break;
+            case "TreeBack":
+                    GameManager.instance.BackwardStop = true;
+                break;
             case "TreeLeft":
                     GameManager.instance.RightStop = true;
                 break;
@@ -214,11 +223,12 @@ public class Player : MonoBehaviour
    }
 
     /// <summary>
-    /// Restores the stored start position and clears Die; the death flag and the collider are not
-    /// reset here.
+    /// Puts the character back under its start parent, restores that parent's stored position and
+    /// clears Die; the death flag and the collider are not reset here.
     /// </summary>
     public void Initialize()
     {
+        transform.parent = startParent;
         transform.parent.gameObject.transform.localPosition = pos;
         GetComponent<Animator>().SetBool("Die",false);
     }

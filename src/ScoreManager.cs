@@ -14,10 +14,14 @@ public class ScoreManager : MonoBehaviour
     public GameObject SaveButton;
     public TextMesh ShowOnRoad;
     public bool Authenticated;
-    private bool flag;
+    public bool flag;
+    private Transform ShowOnRoadParent;
+    private Vector3 ShowOnRoadPosition;
     void Start()
     {
         instance = this;
+        ShowOnRoadParent = ShowOnRoad.transform.parent;
+        ShowOnRoadPosition = ShowOnRoad.transform.localPosition;
         Social.localUser.Authenticate((bool success) => { Authenticated = success; });
     }
 
@@ -43,8 +47,8 @@ public class ScoreManager : MonoBehaviour
     public void ScoreCountPlus()
     {
             ScoreCount++;
-            // A new best shows the score on the road, reports it when authenticated, and removes
-            // that marker 15 s later.
+            // The first point past the best in a run shows the score on the road, reports it when
+            // authenticated, and removes that marker 15 s later. GameManager.OnRestart clears flag.
             if(ScoreCount > PlayerPrefs.GetInt("TopScore"))
             {
                     if(flag==false)
@@ -62,14 +66,14 @@ public class ScoreManager : MonoBehaviour
                     StartCoroutine(DeleteShowOnRoad());
                     }
             }
-            // Cleared on every call, so the branch above runs again for each point above the best.
-            flag =false;
     }
 
     IEnumerator DeleteShowOnRoad()
     {
         yield return new WaitForSeconds(15.0f);
-        // Destroys the marker, so a later new best would reference a destroyed object.
-        Destroy(ShowOnRoad.gameObject);
+        // Hides the marker and puts it back under its parent, so a later run's new best shows it again.
+        ShowOnRoad.gameObject.SetActive(false);
+        ShowOnRoad.transform.parent = ShowOnRoadParent;
+        ShowOnRoad.transform.localPosition = ShowOnRoadPosition;
     }
 }

@@ -36,8 +36,11 @@ public class WaterBoat : MonoBehaviour
 	{
 		yield return new WaitForSeconds(15);
 
-		// Camera is unparented first so destroying the boat does not take the camera with it.
+		// Camera is unparented and a player still aboard goes back under PlayerParent first, so
+		// destroying the boat does not take them with it.
 		Camera.main.transform.parent = null;
+		if (ColliderParent && ColliderParent.transform.parent == transform)
+			ColliderParent.transform.parent = GameManager.instance.PlayerParent.transform;
 		Destroy(gameObject);
 
 	}
@@ -125,7 +128,7 @@ public class WaterBoat : MonoBehaviour
 
 	void OnTriggerExit(Collider coll)
 	{
-		if (GameManager.instance.CurrentWindowName != "GUI")
+		if (GameManager.instance.CurrentWindowName != "GUI" && coll.gameObject.tag == "Player")
 		{
 			Camera.main.GetComponent<CameraMovement>().MoveCamera = true;
 			Camera.main.GetComponent<CameraMovement>().TargetX = Camera.main.transform.localPosition.x;

@@ -81,17 +81,23 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void ForwardHopsScoreAndANewBestShowsOnTheRoad()
+    public void ForwardHopsScoreAndANewBestShowsOnTheRoadOnceARun()
     {
         Begin("tap TouchGUI", "wait 0.3", "tap TouchGUI", "wait 0.3");
         Assert.Equal("2", Text("CurrentScore"));
         var marker = Obj("ShowOnRoad");
         Assert.True(marker.activeSelf);
         Assert.Null(marker.transform.parent);
-        Assert.Equal("2", marker.GetComponent<TextMesh>().text);
-        Assert.Contains("Reported score successfully", Output);
-        Do("wait 15");
-        Assert.Null(Obj("ShowOnRoad"));
+        Assert.Equal("1", marker.GetComponent<TextMesh>().text);
+        Assert.Single(Output.Split('\n'), l => l.Contains("Reported score successfully"));
+        float z = marker.transform.position.z;
+        Die();
+        Do("tap PlayButton", "wait 15");
+        Assert.False(marker.activeSelf);
+        Do("tap TouchGUI", "wait 0.3", "tap TouchGUI", "wait 0.3", "tap TouchGUI", "wait 0.3");
+        Assert.True(marker.activeSelf);
+        Assert.Equal("3", marker.GetComponent<TextMesh>().text);
+        Assert.Equal(z + 12, marker.transform.position.z, 0);
     }
 
     [Fact]
@@ -133,6 +139,8 @@ public class JobTests : Play
         Assert.True(Obj("GroundExplosion").activeSelf);
         Do("wait 1.2");
         Assert.True(Obj("GUIWindow").activeSelf);
+        Do("tap PlayButton", "wait 0.3");
+        Assert.True(Obj("Player").activeSelf && Obj("Shadow").activeSelf);
     }
 
     [Fact]
@@ -255,6 +263,10 @@ public class JobTests : Play
         Do("wait 1.5");
         Assert.False(Obj("GreyScreen").activeSelf);
         Assert.True(Get<BoxCollider>("Player").enabled);
+        Do("hit Player Road1/Car/Left", "wait 2");
+        Game.StartPlay();
+        Assert.Equal(-40f, Pos("Road1/Car").x);
+        Assert.Same(Obj("PlayerComponent").transform, Obj("Player").transform.parent);
     }
 
     [Fact]

@@ -56,6 +56,7 @@ public abstract class Play : IDisposable
     {
         Console.SetOut(console);
         GameBillingManagerExample.answerPaidInTest = false;
+        HZIncentivizedAd.skippedInTest = false;
         Directory.Delete(data, true);
     }
 }

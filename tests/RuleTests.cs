@@ -138,9 +138,9 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void BoatsLoopAcrossTheWaterAndTheFirstOneGoes()
+    public void BoatsLoopAcrossTheWaterAndTheFirstOneGoesLeavingItsRider()
     {
-        Begin();
+        Begin("enter Waters36/Boats/InitialBoat Player");
         var boat = Obj("Waters36/Boats/Boat").transform;
         float z = boat.localPosition.z;
         Do("wait 1");
@@ -151,6 +151,7 @@ public class RuleTests : Play
         Assert.NotNull(Obj("InitialBoat"));
         Do("wait 11");
         Assert.Null(Obj("InitialBoat"));
+        Assert.Same(Obj("PlayerParent").transform, Obj("PlayerComponent").transform.parent);
     }
 
     [Fact]
@@ -163,14 +164,19 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void GetCoinAddsNothingOfflineOrWithoutALoadedAd()
+    public void GetCoinAddsNothingOfflineForASkippedAdOrWithoutALoadedAd()
     {
         Begin();
         Die();
         Do("online no", "tap getcoin", "wait 0.3");
         Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
-        Do("online yes", "tap getcoin", "wait 0.3", "tap getcoin", "wait 0.3");
-        Assert.Equal(50, PlayerPrefs.GetInt("TotalCoins"));
+        HZIncentivizedAd.skippedInTest = true;
+        Do("online yes", "tap getcoin", "wait 0.3");
+        Assert.Contains("rewarded ad: default, skipped", Output);
+        HZIncentivizedAd.skippedInTest = false;
+        Do("tap getcoin", "wait 0.3");
+        Assert.DoesNotContain("watched to the end", Output);
+        Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
     }
 
     [Fact]
