@@ -46,11 +46,11 @@ public class CameraMovement : MonoBehaviour
 		}
 		else if (MoveCamera) 
 		{
-					float DisTnc = Player.transform.position.z - transform.position.z;
-							if (DisTnc > MaxDis) {
+					float Distance = Player.transform.position.z - transform.position.z;
+							if (Distance > MaxDis) {
 							// Speed grows with lag. At twice MaxDis, speed is 0.375 × 2 × 4.75 ≈
 							// 3.56.
-							CurrentSpeed = InitialSpeed * ( DisTnc / MaxDis ) * 4.75f;
+							CurrentSpeed = InitialSpeed * ( Distance / MaxDis ) * 4.75f;
 							} else {
 
 							CurrentSpeed = InitialSpeed;

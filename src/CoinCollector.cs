@@ -3,7 +3,7 @@ using System.Collections;
 
 public class CoinCollector : MonoBehaviour 
 {
-	bool flag;
+	bool Collected;
 	public GameObject CoinCollectionAnim;
 	bool CoinAnim;
 	Vector3 CoinCollectionInitial;
@@ -17,8 +17,8 @@ public class CoinCollector : MonoBehaviour
 	}
 	void OnCollisionEnter(Collision coll)
 	{
-		// flag blocks repeat pickups until waitToStart brings the coin back.
-		if(coll.gameObject.tag == "Player" && !flag)
+		// Collected blocks repeat pickups until waitToStart brings the coin back.
+		if(coll.gameObject.tag == "Player" && !Collected)
 		{
 			// Portrait halves the animation's height, and landscape restores the height read at
 			// Start.
@@ -31,7 +31,7 @@ public class CoinCollector : MonoBehaviour
 				CoinCollectionAnim.transform.localScale=new Vector3(CoinCollectionAnim.transform.localScale.x,YSize,CoinCollectionAnim.transform.localScale.z);
 				}
 			SoundManager.instance.PlayCoinSound();
-				flag = true;
+				Collected = true;
 				CoinMesh.SetActive(false);
 				CoinCollectionAnim.SetActive(true);
 				GetComponent<BoxCollider>().enabled=false;
@@ -49,7 +49,7 @@ public class CoinCollector : MonoBehaviour
 		
 		yield return new WaitForSeconds (15.5f);
 		
-		flag=false;
+		Collected=false;
 		CoinMesh.SetActive(true);
 		GetComponent<BoxCollider>().enabled=true;
 	}

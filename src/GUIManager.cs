@@ -9,7 +9,7 @@ public GameObject PhotoFrame;
 
 public GameObject LeaderBoard;
 
-int count,count1=4,count2=3;
+int count,countForLeaderBoard=4,countForLeaderBoardAgain=3;
 void OnEnable()
 {
 LeaderBoard.SetActive(false);
@@ -44,11 +44,11 @@ void RandomizeGUI()
 // same panel.
 TopMidBottomGUI[Random.Range(0 , 3)].SetActive(true);
 TopMidBottomGUI[Random.Range(0 , 3)].SetActive(true);
-if(count>=count1)
+if(count>=countForLeaderBoard)
 {
-Debug.Log("count1" +count1);
+Debug.Log("count1" +countForLeaderBoard);
 TopMidBottomGUI[3].SetActive(true);
-count1 = count2;
+countForLeaderBoard = countForLeaderBoardAgain;
 count=0;
 }
 }

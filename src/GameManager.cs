@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour {
 
 	public AnimationClip DuckMove;
 	
-	Vector3 PlayerExactParentTransform;
+	Vector3 PlayerExactParentPosition;
 
 	public GameObject TouchGUI;
 	public string MovingDirection;
@@ -104,7 +104,7 @@ public class GameManager : MonoBehaviour {
 		CurrentWindowName = "GamePlay";
 		// These are captured before any boat ride reparents the player, so PlayerFixHeight keeps
 		// the on-ground height.
-		PlayerExactParentTransform = Player.transform.parent.gameObject.transform.localPosition;
+		PlayerExactParentPosition = Player.transform.parent.gameObject.transform.localPosition;
 		PlayerFixHeight = Player.transform.parent.transform.localPosition.y;
 		PlayerComponentZ = Player.transform.parent.localPosition.z;
 	}	
@@ -375,10 +375,10 @@ public class GameManager : MonoBehaviour {
 		Debug.Log("So its here");
 		// Parents the explosion to the player for a moment to copy its position, then restores the
 		// original parent.
-		Transform temp = GroundExplosion.transform.parent;
+		Transform explosionParent = GroundExplosion.transform.parent;
 		GroundExplosion.transform.parent = Player.transform;
 		GroundExplosion.transform.localPosition = Vector3.zero;
-		GroundExplosion.transform.parent = temp;
+		GroundExplosion.transform.parent = explosionParent;
 
 		Debug.Log ("Explo: " + GroundExplosion.transform.position);
 		Eagle.SetActive (true);

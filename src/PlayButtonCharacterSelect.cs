@@ -44,18 +44,18 @@ public class PlayButtonCharacterSelect : MonoBehaviour {
 	void ButtonFunction(){
 		if (flag) {
 			CharacterStart.instance.StartCharacter ();
-			foreach (GameObject value in ObjectsToEnable) {
-				value.SetActive (true);
+			foreach (GameObject Obj in ObjectsToEnable) {
+				Obj.SetActive (true);
 				// The GUITexture is toggled along with the object only when one exists, so objects
 				// without one are just activated or deactivated.
-				if (value.guiTexture) {
-					value.GetComponent<GUITexture> ().enabled = true;
+				if (Obj.guiTexture) {
+					Obj.GetComponent<GUITexture> ().enabled = true;
 				}
 			}
-			foreach (GameObject value in ObjectsToDisable) {
-				value.SetActive (false);
-				if (value.guiTexture) {
-					value.GetComponent<GUITexture> ().enabled = false;
+			foreach (GameObject Obj in ObjectsToDisable) {
+				Obj.SetActive (false);
+				if (Obj.guiTexture) {
+					Obj.GetComponent<GUITexture> ().enabled = false;
 				}
 			}
 			// Both orientations set the same x, 214.6, which matches the camera x used by

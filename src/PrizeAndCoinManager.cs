@@ -29,9 +29,9 @@ public class PrizeAndCoinManager : MonoBehaviour
         // The instance is set in Start, so callers in other objects' Awake would find it null.
         instance = this;
         TotalCoins = PlayerPrefs.GetInt("TotalCoins");
-        foreach(GUIText Text1 in CoinGUI)
+        foreach(GUIText CoinText in CoinGUI)
         { 
-        Text1.text = TotalCoins.ToString();
+        CoinText.text = TotalCoins.ToString();
         }
 
     }
@@ -59,9 +59,9 @@ public class PrizeAndCoinManager : MonoBehaviour
         EarnedCoinText.text = "You've earned " + Coin + " Coins";
         PlayerPrefs.SetInt("TotalCoins",TotalCoins);
         EarnedCoinText.gameObject.SetActive(true);
-         foreach(GUIText Text1 in CoinGUI)
+         foreach(GUIText CoinText in CoinGUI)
         { 
-        Text1.text = TotalCoins.ToString();
+        CoinText.text = TotalCoins.ToString();
         }
         StartCoroutine(WaitBeforeFinish(2.5f));
     }
@@ -87,9 +87,9 @@ public class PrizeAndCoinManager : MonoBehaviour
     {
          CoinBox.SetActive(false);
          TotalCoins++;
-        foreach(GUIText Text1 in CoinGUI)
+        foreach(GUIText CoinText in CoinGUI)
         { 
-        Text1.text = TotalCoins.ToString();
+        CoinText.text = TotalCoins.ToString();
         }     
         PlayerPrefs.SetInt("TotalCoins",TotalCoins);   
     }
@@ -99,9 +99,9 @@ public class PrizeAndCoinManager : MonoBehaviour
     /// </summary>
     public void CoinNumberModified()
     {
-        foreach(GUIText Text1 in CoinGUI)
+        foreach(GUIText CoinText in CoinGUI)
         {
-        Text1.text = PlayerPrefs.GetInt("TotalCoins").ToString();
+        CoinText.text = PlayerPrefs.GetInt("TotalCoins").ToString();
         }
         TotalCoins = PlayerPrefs.GetInt("TotalCoins");
     }

@@ -9,10 +9,10 @@ public class RandomizeTree : MonoBehaviour
 
    void Start()
    {
-      // With 4 children, Range gives 0–3, so x is -1 to 2 and between 0 and 3 children are
+      // With 4 children, Range gives 0–3, so lastTree is -1 to 2 and between 0 and 3 children are
       // enabled.
-      int x = Random.Range(0,transform.childCount) - 1;
-      for(int i=0;i<=x;i++)
+      int lastTree = Random.Range(0,transform.childCount) - 1;
+      for(int i=0;i<=lastTree;i++)
       {
           transform.GetChild(i).gameObject.SetActive(true);
       }

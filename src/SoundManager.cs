@@ -32,9 +32,9 @@ public class SoundManager : MonoBehaviour
     {
         // Coin and missile sounds use their own sources, toggled on and off, so they overlap the
         // shared source.
-        StartCoroutine(wait1());
+        StartCoroutine(CoinSoundWait());
     }
-    IEnumerator wait1()
+    IEnumerator CoinSoundWait()
     {
                
                 CoinSnd.GetComponent<AudioSource>().enabled = true;

@@ -73,11 +73,11 @@ public class TouchArea : MonoBehaviour
            if(isTouchCount == true && GameManager.instance.CurrentWindowName != "GUI")
            {
                DragFlag = false;
-               float number1 = Mathf.Abs(TotalPosDiffInOneTouch.x);
-               float number2 = Mathf.Abs(TotalPosDiffInOneTouch.y);
+               float horizontalDrag = Mathf.Abs(TotalPosDiffInOneTouch.x);
+               float verticalDrag = Mathf.Abs(TotalPosDiffInOneTouch.y);
                // Anything not clearly horizontal, up to 30 px more sideways than vertical, is read
                // as vertical, so a plain tap goes forward.
-               if(number2-number1 >=  -30.0f)
+               if(verticalDrag-horizontalDrag >=  -30.0f)
                {
                   // A vertical drag of up to 15 px downward still counts as Forward.
                   if(TotalPosDiffInOneTouch.y >= -15)

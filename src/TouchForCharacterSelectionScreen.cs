@@ -26,11 +26,11 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	float LastTouchtime, PosStore;
 	public GameObject PlayButton;
 	public GUIText UnlockText, UnlockText1, NotEnoughCoin;
-	bool fst = true;
+	bool firstDragFrame = true;
 
 	public GUITexture PlayButtonTex;
 	public Texture PlayButtonTextureOn, PlayButtonTextureOff;
-	bool flag = true;
+	bool isUnlocked = true;
 	public GUIText[] FontsToResize;
 	public float fontSize;
 	public bool LandScapeResizeFlag;
@@ -101,10 +101,10 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		float currentpos = Input.mousePosition.x;
 		// First drag frame after a release or swipe seeds lastpos so the first delta is zero
 		// rather than the full screen x.
-		if (fst)
+		if (firstDragFrame)
 		{
 			lastpos = currentpos;
-			fst = false;
+			firstDragFrame = false;
 		}
 		float posDiff = currentpos - lastpos;
 
@@ -136,7 +136,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		{
 			StartCoroutine(tryScroll(PosStore));
 		}
-		fst = true;
+		firstDragFrame = true;
 		PosStore = 0;
 		lastpos = 0;
 	}
@@ -145,12 +145,12 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	{
 		// Flick momentum: one extra swipe per 30 pixels, 0.05 s apart, e.g. a 95 pixel flick gives
 		// 3 swipes.
-		int newdeltaChange = (int)(Mathf.Abs(deltaChange)) / 30;
-		Debug.Log("deltachange = " + newdeltaChange);
-		while (newdeltaChange > 0)
+		int extraSwipes = (int)(Mathf.Abs(deltaChange)) / 30;
+		Debug.Log("deltachange = " + extraSwipes);
+		while (extraSwipes > 0)
 		{
 			yield return new WaitForSeconds(0.05f);
-			newdeltaChange--;
+			extraSwipes--;
 			if (deltaChange < -10)
 			{
 				LeftSwipe();
@@ -172,20 +172,20 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	/// </summary>
 	void LeftSwipe()
 	{
-		fst = true;
+		firstDragFrame = true;
 		PosStore = 0;
 		lastpos = 0;
 		count++;
 		GameObject sound = Instantiate(SwipeSound, Vector3.zero, Quaternion.identity) as GameObject;
-		// CheckLock must run before SelectionProcess so flag reflects the new character and a
+		// CheckLock must run before SelectionProcess so isUnlocked reflects the new character and a
 		// locked one is never saved as CurrentCharacter.
 		if (count <= AllCharacters.Length - 1)
 		{
 			CheckLock();
 			SelectionProcess();
-			foreach (GameObject Characters in AllCharacters)
+			foreach (GameObject Character in AllCharacters)
 			{
-				Characters.transform.localPosition += new Vector3(0.1f, 0, 0);
+				Character.transform.localPosition += new Vector3(0.1f, 0, 0);
 			}
 
 			AllCharacters[count].transform.localPosition += new Vector3(0, -0.04f, 0.05f);
@@ -273,7 +273,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	/// </summary>
 	void RightSwipe()
 	{
-		fst = true;
+		firstDragFrame = true;
 		GameObject sound = Instantiate(SwipeSound, Vector3.zero, Quaternion.identity) as GameObject;
 		PosStore = 0;
 		lastpos = 0;
@@ -282,9 +282,9 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		{
 			CheckLock();
 			SelectionProcess();
-			foreach (GameObject Characters in AllCharacters)
+			foreach (GameObject Character in AllCharacters)
 			{
-				Characters.transform.localPosition -= new Vector3(0.1f, 0, 0);
+				Character.transform.localPosition -= new Vector3(0.1f, 0, 0);
 			}
 
 
@@ -309,7 +309,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	{
 		// Only an unlocked character becomes the persisted CurrentCharacter; the name label always
 		// updates.
-		if (flag)
+		if (isUnlocked)
 			PlayerPrefs.SetString("CurrentCharacter", AllCharacters[count].gameObject.name);
 		Name.text = AllCharacters[count].gameObject.name;
 	}
@@ -321,7 +321,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		// "Open".
 		if (PlayerPrefs.GetString(AllCharacters[count].name) == "Open" || count == 0)
 		{
-			flag = true;
+			isUnlocked = true;
 			Lock.SetActive(false);
 			PlayButtonTex.guiTexture.texture = PlayButtonTextureOn;
 			UnlockText.gameObject.SetActive(false);
@@ -330,7 +330,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		}
 		else
 		{
-			flag = false;
+			isUnlocked = false;
 			Lock.SetActive(true);
 			PlayButtonTex.guiTexture.texture = PlayButtonTextureOff;
 			UnlockText.text = 0.99 + " $ /";

@@ -26,18 +26,18 @@ public class TouchFreeGift : MonoBehaviour
 	yield return new WaitForSeconds(1);
 	if(OneTouch)
 	{
-	  if(flag)
+	  if(IdleNext)
 	  {
 		anim.SetBool("GiftBoxIdle",true);
 		anim.SetBool("GiftBoxNone", false);
-		flag = false;
+		IdleNext = false;
 
 	  }
 	  else
 	  {
 		  anim.SetBool("GiftBoxNone",true);
 		  anim.SetBool("GiftBoxIdle",false);
-		  flag = true;
+		  IdleNext = true;
 
 	  }
 
@@ -59,7 +59,7 @@ public class TouchFreeGift : MonoBehaviour
 	StartCoroutine(GiftBoxBlast());
 	  }
   }
-  bool flag = true;
+  bool IdleNext = true;
 
   IEnumerator GiftBoxBlast()
   {
