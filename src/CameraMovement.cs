@@ -98,7 +98,7 @@ public class CameraMovement : MonoBehaviour
 						CameraOverlapFlag=true;
 						// The overlap branch at the top of LateUpdate eases toward this point 10
 						// units back in z.
-						TargetCamOverlap=transform.localPosition-new Vector3(0,0,0f)-new Vector3(0,0,10f);
+						TargetCamOverlap=transform.localPosition-new Vector3(0,0,10f);
 						GameManager.instance.PlayerDieForCameraOverlap();
 						// Setting the window to GUI and clearing MoveCamera keeps this check from
 						// firing again.
@@ -110,7 +110,7 @@ public class CameraMovement : MonoBehaviour
 					{
 					Debug.Log("ThisBlock1");
 					CameraOverlapFlag=true;
-					TargetCamOverlap=transform.localPosition-new Vector3(0,0,0f)-new Vector3(0,0,10f);
+					TargetCamOverlap=transform.localPosition-new Vector3(0,0,10f);
 					GameManager.instance.PlayerDieForCameraOverlap();
 					GameManager.instance.CurrentWindowName = "GUI";
 					MoveCamera = false;

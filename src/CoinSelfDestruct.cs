@@ -7,8 +7,7 @@ public class CoinSelfDestruct : MonoBehaviour
 	IEnumerator Start () 
 	{
 		// Each object lasts a random 0.75 to 3.2 seconds, so removals are staggered.
-		float Rand = Random.Range(0.75f,3.2f);
-		yield return new WaitForSeconds(Rand);
+		yield return new WaitForSeconds(Random.Range(0.75f,3.2f));
 		Destroy(gameObject);
 	}
 	

@@ -32,7 +32,7 @@ public class Share : MonoBehaviour
 
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
        // Reads only the bottom 80% of the screen height; the rest of the texture stays unwritten.
-       screenTexture.ReadPixels(new Rect(0, 0, (float)Screen.width, Screen.height*0.8f), 0, 0);
+       screenTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height*0.8f), 0, 0);
 
         screenTexture.Apply();
 

@@ -176,7 +176,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 		PosStore = 0;
 		lastpos = 0;
 		count++;
-		GameObject sound = Instantiate(SwipeSound, Vector3.zero, Quaternion.identity) as GameObject;
+		Instantiate(SwipeSound, Vector3.zero, Quaternion.identity);
 		// CheckLock must run before SelectionProcess so isUnlocked reflects the new character and a
 		// locked one is never saved as CurrentCharacter.
 		if (count <= AllCharacters.Length - 1)
@@ -274,7 +274,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour
 	void RightSwipe()
 	{
 		firstDragFrame = true;
-		GameObject sound = Instantiate(SwipeSound, Vector3.zero, Quaternion.identity) as GameObject;
+		Instantiate(SwipeSound, Vector3.zero, Quaternion.identity);
 		PosStore = 0;
 		lastpos = 0;
 		count--;
