@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on, related cases grouped.
+// The rules, branches and error paths that the game rests on, related cases grouped.
 public class RuleTests : Play
 {
     [Fact]

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One short test for each job of shared/JOBS.md, in its order.
-public class JobTests : Play
+// One short test for each thing the game does, from loading to the app going to the background.
+public class GameTests : Play
 {
     [Fact]
     public void LoadingTheGameKeepsTheAdManagerAndPlacesTheEnvironment()
