@@ -47,8 +47,9 @@ public class ScoreManager : MonoBehaviour
     public void ScoreCountPlus()
     {
             ScoreCount++;
-            // The first point past the best in a run shows the score on the road, reports it when
-            // authenticated, and removes that marker 15 s later. GameManager.OnRestart clears flag.
+            // The first point past the best in a run shows the score on the road and removes that
+            // marker 15 s later; GameManager.OnRestart clears flag. Each point past the best is
+            // reported when authenticated.
             if(ScoreCount > PlayerPrefs.GetInt("TopScore"))
             {
                     if(flag==false)
@@ -58,12 +59,12 @@ public class ScoreManager : MonoBehaviour
                         ShowOnRoad.text = ScoreCount.ToString();
                         ShowOnRoad.transform.parent = null;
                         Debug.Log("ScoreCount11111111111111...."+ScoreCount);
+                    StartCoroutine(DeleteShowOnRoad());
+                    }
                     if(Authenticated == true)
                     {
                         Social.ReportScore(ScoreCount, "YOUR_LEADERBOARD_ID", (bool success) => {
                 Debug.Log(success ? "Reported score successfully" : "Failed to report score");});
-                    }
-                    StartCoroutine(DeleteShowOnRoad());
                     }
             }
     }

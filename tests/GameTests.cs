@@ -89,7 +89,8 @@ public class GameTests : Play
         Assert.True(marker.activeSelf);
         Assert.Null(marker.transform.parent);
         Assert.Equal("1", marker.GetComponent<TextMesh>().text);
-        Assert.Single(Output.Split('\n'), l => l.Contains("Reported score successfully"));
+        ScoreManager.instance.ShowLeaderboard();
+        Assert.Contains("[leaderboard] YOUR_LEADERBOARD_ID: 2", Output);
         float z = marker.transform.position.z;
         Die();
         Do("tap PlayButton", "wait 15");
